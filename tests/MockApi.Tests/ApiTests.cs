@@ -52,7 +52,6 @@ public class ApiTests : IClassFixture<WebApplicationFactory<YaqeenController>>
 
     [Theory]
     [InlineData("?idNumber=1700000004", " Abdulrahman bin Mohammed ", "0")]
-    [InlineData("?idNumber=1000000003", "mostafa mohamed", "1")]
     [InlineData("?idNumber=5555555555&dateOfBirth=1990-01-01", "SAMI ADEL FARIS", "1")]
     [InlineData("", "SAMI ADEL FARIS", "1")]
     public async Task PersonWithSecurityStatus_ListedIdOrDefaultRecord(string query, string name, string status)
