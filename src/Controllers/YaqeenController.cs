@@ -506,7 +506,7 @@ namespace MockApi.Controllers
             [FromQuery] string dateOfBirth)
         {
 
-            // This record ignores dateOfBirth. Only Gender, IdIssueDateH and SponsorMoiNumber
+            // This record ignores dateOfBirth. Only Gender, NationalityDesc and SponsorMoiNumber
             // change, and only when idNumber is exactly "1111111111".
             var result = new
             {
@@ -515,15 +515,15 @@ namespace MockApi.Controllers
                 EnglishName = "KARIM NADIM SALEH",
                 LifeStatus = "L",
                 Gender = idNumber == "1111111111" ? "F" : "M",
-                VisaNumber = "15-05-1984",
+                DateOfBirth = "15-05-1984",
                 PassportExpiryDate = (string)null,
-                SecurityStatus = "فيصل نادر الحربي",
-                ArabicName = "18-04-2026",
-                IdVersionNumber = "كريم نديم",
-                NationalityDesc = "صياد سمك بحري",
+                SponsorName = "فيصل نادر الحربي",
+                IdExpiryDate = "18-04-2026",
+                ArabicName = "كريم نديم",
+                OccupationDesc = "صياد سمك بحري",
                 LogId = 1,
-                IdIssueDateH = idNumber == "1111111111" ? "الهند" : "السعودية",
-                IdIssuePlace = 1,
+                NationalityDesc = idNumber == "1111111111" ? "الهند" : "السعودية",
+                IdVersionNumber = 1,
                 IssueDateH = "06-09-1431",
                 IssuePlace = "جوازات محايل عسير",
                 SponsorMoiNumber = idNumber == "1111111111" ? "7001403463" : "7000800900"

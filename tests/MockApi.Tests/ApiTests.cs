@@ -75,13 +75,14 @@ public class ApiTests : IClassFixture<WebApplicationFactory<YaqeenController>>
     [Theory]
     [InlineData("1111111111", "F", "الهند", "7001403463")]
     [InlineData("1000000001", "M", "السعودية", "7000800900")]
-    public async Task PersonInfo_ChangesOnlyFor1111111111(string id, string gender, string issueDate, string sponsor)
+    public async Task PersonInfo_ChangesOnlyFor1111111111(string id, string gender, string nationality, string sponsor)
     {
         var person = await GetJson("/api/yaqeenws/getpersoninfo?idNumber=" + id);
 
         Assert.Equal("KARIM NADIM SALEH", person.GetProperty("englishName").GetString());
         Assert.Equal(gender, person.GetProperty("gender").GetString());
-        Assert.Equal(issueDate, person.GetProperty("idIssueDateH").GetString());
+        Assert.Equal("كريم نديم", person.GetProperty("arabicName").GetString());
+        Assert.Equal(nationality, person.GetProperty("nationalityDesc").GetString());
         Assert.Equal(sponsor, person.GetProperty("sponsorMoiNumber").GetString());
     }
 
@@ -106,10 +107,12 @@ public class ApiTests : IClassFixture<WebApplicationFactory<YaqeenController>>
         Assert.Equal(sequence, car.GetProperty("sequenceNumber").GetInt64());
     }
 
-    [Fact]
-    public async Task CarsBatch_OneRecordPerNonBlankPlateInOrder()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public async Task CarsBatch_OneRecordPerNonBlankPlateInOrder(bool inlineStrings)
     {
-        var sheet = Workbook(["plate"], ["أ ب ج 1234"], ["  "], ["UNKNOWN"], [" هـ ن ع 9012 "]);
+        var sheet = Workbook(inlineStrings, ["plate"], ["أ ب ج 1234"], ["  "], ["UNKNOWN"], [" هـ ن ع 9012 "]);
 
         var cars = await PostSheet("GetCarsInfoBatch", sheet);
 
@@ -118,10 +121,12 @@ public class ApiTests : IClassFixture<WebApplicationFactory<YaqeenController>>
             cars.body.EnumerateArray().Select(c => c.GetProperty("sequenceNumber").GetInt64()));
     }
 
-    [Fact]
-    public async Task PersonsBatch_KeepsDistinctCompleteClearRows()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public async Task PersonsBatch_KeepsDistinctCompleteClearRows(bool inlineStrings)
     {
-        var sheet = Workbook(
+        var sheet = Workbook(inlineStrings,
             ["id", "dob"],
             ["1700000001", "1990-01-01"],
             ["1700000001", "1990-01-01"],
@@ -149,7 +154,7 @@ public class ApiTests : IClassFixture<WebApplicationFactory<YaqeenController>>
             Assert.Equal("No file uploaded.", await rejected.Content.ReadAsStringAsync());
         }
 
-        var headerOnly = await PostSheet(route, Workbook(["plate", "dob"]));
+        var headerOnly = await PostSheet(route, Workbook(false, ["plate", "dob"]));
         Assert.Equal(HttpStatusCode.InternalServerError, headerOnly.status);
     }
 
@@ -173,9 +178,10 @@ public class ApiTests : IClassFixture<WebApplicationFactory<YaqeenController>>
     }
 
     /// <summary>
-    /// Builds a one-sheet .xlsx as Excel writes it: digits as number cells, other text as shared strings.
+    /// Builds a one-sheet .xlsx as Excel writes it: digits as number cells, other text as shared strings,
+    /// or as inline strings the way some exporters write it.
     /// </summary>
-    private static byte[] Workbook(params string[][] rows)
+    private static byte[] Workbook(bool inlineStrings, params string[][] rows)
     {
         using var stream = new MemoryStream();
         using (var doc = SpreadsheetDocument.Create(stream, SpreadsheetDocumentType.Workbook))
@@ -193,6 +199,11 @@ public class ApiTests : IClassFixture<WebApplicationFactory<YaqeenController>>
                     if (long.TryParse(value, out _))
                     {
                         row.Append(new Cell { CellValue = new CellValue(value), DataType = CellValues.Number });
+                        continue;
+                    }
+                    if (inlineStrings)
+                    {
+                        row.Append(new Cell { InlineString = new InlineString(new Text(value) { Space = SpaceProcessingModeValues.Preserve }), DataType = CellValues.InlineString });
                         continue;
                     }
                     strings.SharedStringTable.Append(new SharedStringItem(new Text(value) { Space = SpaceProcessingModeValues.Preserve }));

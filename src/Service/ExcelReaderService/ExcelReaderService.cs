@@ -86,8 +86,9 @@ namespace MockApi.Service.ExcelReaderService
             /// </summary>
             private static string? GetCellValue(Cell cell, SharedStringTable? shared)
             {
-                // A cell without a CellValue yields an empty string rather than null.
-                var raw = cell.CellValue?.InnerText ?? string.Empty;
+                // An inline string has no CellValue and is read from its own text. A cell with
+                // neither yields an empty string rather than null.
+                var raw = cell.CellValue?.InnerText ?? cell.InlineString?.InnerText ?? string.Empty;
 
                 // If the cell is a shared string, resolve it from the SST
                 if (cell.DataType?.Value == CellValues.SharedString
@@ -170,7 +171,7 @@ namespace MockApi.Service.ExcelReaderService
             /// </summary>
             private static string? GetVal(Cell cell, SharedStringTable? shared)
             {
-                var raw = cell.CellValue?.InnerText ?? string.Empty;
+                var raw = cell.CellValue?.InnerText ?? cell.InlineString?.InnerText ?? string.Empty;
 
                 if (cell.DataType?.Value == CellValues.SharedString
                     && shared is not null
