@@ -556,7 +556,7 @@ namespace MockApi.Controllers
                 MajorColor = "ابيض",
                 RegPlace = "الخدمات الا لكترونية",
                 ModelYear = 2016,
-                LogId = (uint)2538113453,
+                LogId = 2538113453,
                 RegExpiryHDate = "02-01-1449"
             };
             return Ok(result);

@@ -51,7 +51,7 @@ public class ManageDataService : IManageDataService
         {
             var vehicleInfo = VehiclePlateMockData.GetByPlate(plateNumber);
 
-            return Task.FromResult((true, plateNumber, (VehiclePlateDto?)vehicleInfo));
+            return Task.FromResult((true, plateNumber, vehicleInfo));
         }
         catch
         {
