@@ -37,7 +37,7 @@ namespace MockApi.Controllers
             [FromQuery] string dateOfBirth)
         {
 
-            var result = new object();
+            object result;
             // The response is chosen by exact, case-sensitive string match. Any other value,
             // including null, falls to the default record, so this endpoint never returns 404 even
             // though that is declared.
@@ -603,18 +603,16 @@ namespace MockApi.Controllers
             if (file == null || file.Length == 0)
                 return BadRequest("No file uploaded.");
 
-            List<CarRequistDto> platesList;
+            IReadOnlyList<CarRequistDto> plates;
             // The upload stream is disposed once it is parsed, before the data service call.
             await using (var stream = file.OpenReadStream())
             {
-                var plates = await _readerService.ReadPlatesAsync(stream, ct); // IReadOnlyList<CarRequistDto>
-
-                platesList = plates.ToList(); // <- convert to List<CarRequistDto>
+                plates = await _readerService.ReadPlatesAsync(stream, ct);
             }
 
             // The token is not passed on, so cancellation only applies while the sheet is being
             // read.
-            var results = await _manageDataService.GetCarsInfoAsync(platesList);
+            var results = await _manageDataService.GetCarsInfoAsync(plates);
             return Ok(results);
         }
 

@@ -16,8 +16,7 @@ public class ManageDataService : IManageDataService
         var tasks = plates.Select(GetSingleCarInfoSafeAsync).ToList();
         var results = await Task.WhenAll(tasks);
 
-        var successful = results.Where(r => r.ok).Select(r => r.data).ToList();
-        return successful;
+        return results.Where(r => r.ok).Select(r => r.data).ToList();
     }
 
     public async Task<IEnumerable<PersonInfoDto>> GetYaqeenPersonalInfoBatchAsync(
@@ -34,12 +33,10 @@ public class ManageDataService : IManageDataService
         var results = await Task.WhenAll(tasks);
 
         // Not-found, non-clear and failed lookups are dropped, and their error text is discarded.
-        var successful = results
+        return results
             .Where(r => r.ok)
             .Select(r => r.data!)
             .ToList();
-
-        return successful;
     }
 
     /// <summary>
@@ -73,9 +70,8 @@ public class ManageDataService : IManageDataService
                 return (false, id, dob, null, "Empty response from Yaqeen.");
             }
 
-            var status = info.SecurityStatus;
             // Only the exact string "1" counts as clear, so null or padded values fail.
-            if (status != "1")
+            if (info.SecurityStatus != "1")
             {
                 return (false, id, dob, null, "Security status not clear.");
             }
